@@ -2,6 +2,7 @@ using Obsalin.Shared.Models;
 using System;
 using System.Collections.Generic;
 using System.Linq;
+using Z.ExtensionMethods;
 
 namespace Obsalin
 {
