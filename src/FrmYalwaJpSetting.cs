@@ -102,6 +102,8 @@ namespace Obsalin
                     FilterUrls.Text = FilterUrls.Text.Left(FilterUrls.Text.Length - 1);
 
                 line = 3;
+                foreach (var box in new[] { IntervalListMin, IntervalListMax, IntervalNextPageMin, IntervalNextPageMax, IntervalDetailMin, IntervalDetailMax })
+                    Convert.ToInt32(box.Text);
                 Session.Cfg.Username = Username.Text;
                 Session.Cfg.Password = Password.Text.EncryptRSA("");
                 Session.Cfg.IsSaveOnlyHasPhone = IsSaveOnlyHasPhone.Checked;
@@ -112,11 +114,13 @@ namespace Obsalin
                 Session.Cfg.IntervalDetailMin = Convert.ToInt32(IntervalDetailMin.Text);
                 Session.Cfg.IntervalDetailMax = Convert.ToInt32(IntervalDetailMax.Text);
                 Session.Cfg.FilterUrls = FilterUrls.Text;
-                Session.LastUpdate = DateTime.Now;
+                Session.LastUpdate = DateTime.UtcNow;
             }
             catch (Exception ex)
             {
                 App.Debug($"FrmDatingOptions.btnSave_Click Line={line} Error=" + ex.Message, "FrmDatingOptions.Error");
+                DialogResult = System.Windows.Forms.DialogResult.None;
+                System.Windows.Forms.MessageBox.Show(ex.Message, Text);
             }
         }
 
@@ -159,7 +163,7 @@ namespace Obsalin
             IsSaveOnlyHasPhone.Text = CT.IsSaveOnlyHasPhone;
 
             LblInterval.Text = CT.Interval;
-            LblIntervalList.Text = CT.GetDetail;
+            LblIntervalList.Text = CT.GetList;
             LblIntervalNextPage.Text = CT.NextPage;
             LblIntervalDetail.Text = CT.GetDetail;
             LblSecond1.Text = CT.Seconds;

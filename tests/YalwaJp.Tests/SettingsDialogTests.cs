@@ -71,19 +71,24 @@ namespace Obsalin.Tests
         }
 
         [Fact]
-        public void OkWithAWordInAnIntervalLogsTheLineAndKeepsWhatWasSet()
+        public void OkWithAWordInAnIntervalShowsTheErrorAndSavesNothing()
         {
             var session = Session(new AppSettings());
             var log = new StringWriter();
             var listener = new TextWriterTraceListener(log);
             Trace.Listeners.Add(listener);
+            Form box = null;
             try
             {
                 using (var form = Open(session))
+                using (var timer = new Timer { Interval = 200, Enabled = true })
                 {
+                    timer.Tick += (s, e) => { timer.Stop(); box = Application.OpenForms[Application.OpenForms.Count - 1]; box.Close(); };
                     Set(form, "Username", "carol");
                     Set(form, "IntervalNextPageMin", "ten");
                     PressOk(form);
+                    Assert.Equal(DialogResult.None, form.DialogResult);
+                    Assert.Equal(form.Text, box.Text);
                 }
             }
             finally
@@ -91,7 +96,7 @@ namespace Obsalin.Tests
                 Trace.Listeners.Remove(listener);
             }
             Assert.Contains("Line=3", log.ToString());
-            Assert.Equal("carol", session.Cfg.Username);
+            Assert.Equal("", session.Cfg.Username);
         }
 
         [Fact]

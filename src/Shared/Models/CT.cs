@@ -17,6 +17,8 @@ namespace Obsalin.Shared.Models
 
         public string Interval { get; set; }
 
+        public string GetList { get; set; }
+
         public string GetDetail { get; set; }
 
         public string NextPage { get; set; }
@@ -38,6 +40,7 @@ namespace Obsalin.Shared.Models
             Password = "Password";
             IsSaveOnlyHasPhone = "Save only ads with a phone number";
             Interval = "Interval";
+            GetList = "Get list";
             GetDetail = "Get detail";
             NextPage = "Next page";
             Seconds = "seconds";
