@@ -1,4 +1,4 @@
-// The namespace that AppSession.cs and FrmYalwaJpSetting.2.cs import; nothing stands in it yet.
+// The namespace that AppSession.cs and FrmYalwaJpSetting.Base.cs import; nothing stands in it yet.
 namespace Obsalin.YalwaJp.Properties
 {
 }
