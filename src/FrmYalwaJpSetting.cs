@@ -73,8 +73,7 @@ namespace Obsalin
 
         private void BtnReset_Click(object sender, EventArgs e)
         {
-            AppSettings cfg = new AppSettings();
-            SetCfg(cfg);
+            SetCfg(new AppSettings());
         }
 
         private void IsSaveOnlyHasPhone_CheckedChanged(object sender, EventArgs e)
@@ -187,9 +186,8 @@ namespace Obsalin
                     string prefix = PhoneFormat.Text.GetBetween("あ", "お");
                     if (string.IsNullOrEmpty(FilterPhoneInitial.Text) == false)
                     {
-                        var texts = FilterPhoneInitial.Text.Split(",", StringSplitOptions.None);
                         List<string> tels = new List<string>();
-                        foreach (var text in texts)
+                        foreach (var text in FilterPhoneInitial.Text.Split(",", StringSplitOptions.None))
                             tels.Add(prefix + text + "xxxx");
                         s = string.Join("、", tels);
                     }
